@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ButtonEffect : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// Tilts +5 then swings to -5 and back; speed 45 gives a quick wobble.
+		this.gameObject.transform.Rotate (new Vector3(0,0,5));
+		iTween.RotateTo (base.gameObject, iTween.Hash ("z", -5f, "loopType", iTween.LoopType.pingPong, "speed", 45f, "easeType", iTween.EaseType.linear));
+	}
+
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
