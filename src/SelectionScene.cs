@@ -19,6 +19,14 @@ public class SelectionScene : MonoBehaviour {
 		AdsHandler.Instance.InitializeAdmobInterstitial ();
 	}
 
+	private void BowlBtnUp(){
+		SelectionBtnUp(1);
+	}
+
+	private void ConeBtnUp(){
+		SelectionBtnUp(2);
+	}
+
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKey (KeyCode.Escape)) {

@@ -72,7 +72,7 @@ public class ShopScene : MonoBehaviour {
 		if (GameManager.Instance.i_ScoopCounter < 3) {
 			if(GameManager.Instance.b_EnableShopBtns == true){
 				ShopKeeper.GetComponent<tk2dSpriteAnimator>().Play();
-				StartCoroutine(BowlTimer(pFlavorNum));
+				StartCoroutine(BowlTimer(pFlavorNum, GameManager.Instance.i_ScoopCounter + 1));
 				GameManager.Instance.i_ScoopCounter++;
 			}
 			
@@ -80,12 +80,11 @@ public class ShopScene : MonoBehaviour {
 		Debug.Log ("Selected Flavor IS: " + pFlavorNum);
 	}
 
-	private IEnumerator BowlTimer(int pNum){
+	private IEnumerator BowlTimer(int pNum, int pSlot){
 		yield return new WaitForSeconds(0.29f);
 
-		// This reads the counter when the delay ends, not when the tap happened, so two quick taps
-		// both see 2 and fill the same slot.
-		switch (GameManager.Instance.i_ScoopCounter) {
+		// pSlot is the slot counted at the tap, so two quick taps fill two slots.
+		switch (pSlot) {
 		case 1:
 			GameManager.Instance.i_SelectedScope1 = pNum;
 			// The sprite name is "Scoop" plus the flavor number, e.g. flavor 4 uses "Scoop4".
@@ -129,6 +128,22 @@ public class ShopScene : MonoBehaviour {
 	}
 
 
+
+	private void Flavor1BtnUp(){
+		AddSelectedFlavor(1);
+	}
+
+	private void Flavor2BtnUp(){
+		AddSelectedFlavor(2);
+	}
+
+	private void Flavor3BtnUp(){
+		AddSelectedFlavor(3);
+	}
+
+	private void Flavor4BtnUp(){
+		AddSelectedFlavor(4);
+	}
 
 	private void BackBtnUp(){
 		Application.LoadLevel (Application.loadedLevel - 1);
