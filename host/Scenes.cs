@@ -10,11 +10,11 @@ static class Scenes
 	{
 		Engine.scenes.Clear();
 		Add("MainMenu", MainMenu);
-		Add("MixingScene", Stage);
-		Add("FreezerScene", Stage);
-		Add("FlavorScene", Stage);
-		Add("GrandingScene", Stage);
-		Add("ConeScene", Stage);
+		Add("MixingScene", Mixing);
+		Add("FreezerScene", Freezer);
+		Add("FlavorScene", Flavor);
+		Add("GrandingScene", Granding);
+		Add("ConeScene", Cone);
 		Add("SelectionScene", Selection);
 		Add("ShopScene", Shop);
 		Add("FinalScene", Final);
@@ -97,12 +97,19 @@ static class Scenes
 
 	static GameObject Dialog() { return Sprite("Dialog", 0f, 6f); }
 
-	/// <summary>Next waits off screen at x 10; Back stands on screen.</summary>
-	static void Steps(MonoBehaviour scene)
+	static GameObject Arrow() { return Sprite("Arrow", -10f, 0f); }
+
+	static GameObject Dragged(string name, float x, float y)
 	{
-		Button("NextBtn", 10f, 0f, scene.gameObject, "", "NextBtnUp");
-		Button("BackBtn", -4.8f, 3f, scene.gameObject, "", "BackBtnUp");
+		var obj = Sprite(name, x, y);
+		obj.AddComponent<Drag>();
+		return obj;
 	}
+
+	/// <summary>Next waits off screen at x 10; Back stands on screen.</summary>
+	static GameObject Next(MonoBehaviour scene) { return Button("NextBtn", 10f, 0f, scene.gameObject, "", "NextBtnUp"); }
+
+	static GameObject Back(MonoBehaviour scene) { return Button("BackBtn", -4.8f, 3f, scene.gameObject, "", "BackBtnUp"); }
 
 	static void MainMenu()
 	{
@@ -143,6 +150,134 @@ static class Scenes
 		Button("BtnNo", 1f, -1f, exit.gameObject, "", "BtnNo", exit.gameObject);
 	}
 
+	static void Mixing()
+	{
+		var mixing = Script<MixingScene>();
+		var scene = mixing.gameObject;
+		mixing.Par1 = Particles("Par1");
+		mixing.Par2 = Particles("Par2");
+		mixing.Par3 = Particles("Par3");
+		mixing.Par4 = Particles("Par4");
+		mixing.StarPar1 = Particles("StarPar1");
+		mixing.ParSugar = Particles("ParSugar");
+		mixing.ParFilling = Particles("ParFilling");
+		mixing.Switch = Button("Switch", -4.5f, 1f, scene, "SwitchBtnDown", "");
+		mixing.Switch.AddComponent<ButtonEffect>();
+		mixing.Light = Sprite("Light", 0f, 3f);
+		mixing.Bowl = Sprite("Bowl", 8f, 1f);
+		mixing.Bowl.AddComponent<BoxCollider>();
+		mixing.InBowl = Sprite("InBowl", 0f, 0.2f, 1f, mixing.Bowl);
+		mixing.Sugar = Sprite("Sugar", 8f, 1.5f);
+		mixing.Sugar.AddComponent<BoxCollider>();
+		mixing.Character = Character();
+		mixing.Dialog = Dialog();
+		mixing.Machine = Sprite("Machine", 2.7f, 1.5f);
+		mixing.CreamMachine = Sprite("CreamMachine", 0.3f, 1.83f, 0f);
+		mixing.Spoon = Dragged("Spoon", 0.4236012f, 1.961297f);
+		mixing.CreamSpoon = Sprite("CreamSpoon", 0f, 0f, 0f, mixing.Spoon);
+		mixing.CreamBowl = Sprite("CreamBowl", -10.79f, 0.8f);
+		Sprite("CreamInBowl", 0f, 0.2f, 1f, mixing.CreamBowl);
+		mixing.BtnOn = Button("BtnOn", 4f, -0.5f, scene, "", "MachineBtnOn");
+		mixing.BtnFill = Button("BtnFill", 4f, -2.5f, scene, "BtnFillDown", "BtnFillUp");
+		mixing.Box1 = Sprite("Box1", 10f, -1.5f);
+		mixing.Box2 = Sprite("Box2", 10f, -1.5f);
+		mixing.Box3 = Sprite("Box3", 10f, -1.5f);
+		mixing.Box4 = Sprite("Box4", 10f, -1.5f);
+		mixing.Cream1 = Scaled(Sprite("Cream1", 0f, 0f, 1f, mixing.Box1), 1f, 0f);
+		mixing.Cream2 = Scaled(Sprite("Cream2", 0f, 0f, 1f, mixing.Box2), 1f, 0f);
+		mixing.Cream3 = Scaled(Sprite("Cream3", 0f, 0f, 1f, mixing.Box3), 1f, 0f);
+		mixing.Cream4 = Scaled(Sprite("Cream4", 0f, 0f, 1f, mixing.Box4), 1f, 0f);
+		var timer = Obj("Timer", -4f, 3f);
+		timer.AddComponent<tk2dTextMesh>();
+		timer.AddComponent<TimeHandler>();
+		Sounds("PopSound", "BowlSound", "TaskCompSound", "SugarPouring", "ClockSound", "GreatJob");
+		Next(mixing);
+		Back(mixing);
+	}
+
+	static void Freezer()
+	{
+		var freezer = Script<FreezerScene>();
+		freezer.StarPar = Particles("StarPar");
+		freezer.Character = Character();
+		freezer.Dialog = Dialog();
+		freezer.BtnMirror = Button("BtnMirror", -2.43f, 1f, freezer.gameObject, "MirrorBtnDown", "");
+		freezer.Arrow = Arrow();
+		freezer.CreamBox1 = Dragged("CreamBox1", 10f, -1.56f);
+		freezer.CreamBox2 = Dragged("CreamBox2", 10f, -1.56f);
+		freezer.CreamBox3 = Dragged("CreamBox3", 10f, -1.56f);
+		freezer.CreamBox4 = Dragged("CreamBox4", 10f, -1.56f);
+		freezer.NextBtn = Next(freezer);
+		freezer.BackBtn = Back(freezer);
+		Sounds("GreatJob", "TaskCompSound");
+	}
+
+	static void Flavor()
+	{
+		var flavor = Script<FlavorScene>();
+		flavor.ChocPar = Particles("ChocPar");
+		flavor.PurplePar = Particles("PurplePar");
+		flavor.VenPar = Particles("VenPar");
+		flavor.GreenPar = Particles("GreenPar");
+		flavor.BtnFlavor = flavor.FlavorBtn = Button("FlavorBtn", 1.7f, 1.5f, flavor.gameObject, "", "FlavorBtnUp");
+		flavor.Character = Character();
+		flavor.Dialog = Dialog();
+		flavor.Arrow = Arrow();
+		flavor.StarPar1 = Particles("StarPar1");
+		for (int i = 1; i <= 4; i++)
+			Scaled(Sprite("Flv" + i, i * 1.5f - 3.75f, -1.5f), 0f, 0f);
+		Sounds("TaskCompSound");
+		flavor.NextBtn = Next(flavor);
+		flavor.BackBtn = Back(flavor);
+	}
+
+	static void Granding()
+	{
+		var granding = Script<GrandingScene>();
+		granding.Par1 = Particles("Par1");
+		granding.Par2 = Particles("Par2");
+		granding.Par3 = Particles("Par3");
+		granding.Par4 = Particles("Par4");
+		granding.StarPar = Particles("StarPar");
+		granding.Character = Character();
+		granding.Dialog = Dialog();
+		granding.Packet = Sprite("Packet", 10f, 1.5f);
+		granding.Packet.AddComponent<BoxCollider>();
+		granding.Mixer = Sprite("Mixer", 0f, 0.21f);
+		granding.InBowl = Scaled(Sprite("InBowl", 0f, -1f), 0f, 0f);
+		granding.Powder = Scaled(Sprite("Powder", 0f, -1f), 0f, 0f);
+		granding.Clock = Animated("Clock", -3.5f, 6f);
+		granding.ClockNeedle = Sprite("ClockNeedle", 0f, 0f, 1f, granding.Clock);
+		Sounds("SugarPouring", "ClockDrop", "ClockSound", "Excellant", "TaskCompSound");
+		Next(granding);
+		Back(granding);
+	}
+
+	static void Cone()
+	{
+		var cone = Script<ConeScene>();
+		var scene = cone.gameObject;
+		cone.Character = Character();
+		cone.Dialog = Dialog();
+		cone.Arrow = Arrow();
+		cone.ConeMachine = Button("ConeMachine", 0f, 0f, scene, "", "MachineBtnUp");
+		cone.DoughMach = Sprite("DoughMach", 0f, 0f, 0.5f);
+		cone.DoughDrag = Dragged("DoughDrag", 10f, -2f);
+		cone.DoughBtn = Button("DoughBtn", -3f, -2.5f, scene, "", "DoughBtnUp");
+		cone.Clock = Sprite("Clock", -3.5f, 10.933428f);
+		Sprite("ClockNeedle", 0f, 0f, 1f, cone.Clock);
+		cone.Cover = Sprite("Cover", 0f, 0.5f, 0.5f);
+		cone.CoverDrag = Dragged("CoverDrag", 10f, -2f);
+		cone.Cone1Btn = Button("Cone1Btn", -3f, -2.5f, scene, "", "Cone1BtnUp");
+		cone.Cone2Btn = Button("Cone2Btn", -1.5f, -2.5f, scene, "", "Cone2BtnUp");
+		cone.StarPar1 = Particles("StarPar1");
+		cone.ArrowLeft = Sprite("ArrowLeft", -2.3f, -1.5f, 0f);
+		cone.ArrowRight = Sprite("ArrowRight", -3.7f, -1.5f, 0f);
+		Sounds("PopSound", "ClockSound", "TaskCompSound");
+		Next(cone);
+		Back(cone);
+	}
+
 	static void Selection()
 	{
 		var selection = Script<SelectionScene>().gameObject;
@@ -165,7 +300,8 @@ static class Scenes
 		for (int flavor = 1; flavor <= 4; flavor++)
 			Button("BtnFlavor" + flavor, flavor * 1.2f - 1f, -2.5f, shop.gameObject, "", "Flavor" + flavor + "BtnUp");
 		Sounds("Bingo", "TaskCompSound");
-		Steps(shop);
+		Next(shop);
+		Back(shop);
 	}
 
 	static void Final()

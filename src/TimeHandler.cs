@@ -46,8 +46,8 @@ public class TimeHandler : MonoBehaviour {
 				GameManager.Instance.b_IsTimeEnable = false;
 			}
 			
-			// Seconds are not zero-padded, so five seconds shows as "0:5".
-			timer.text = string.Format ("{0}:{1}", f_Munites, f_Seconds);
+			// Seconds take two digits, so five seconds shows as "0:05".
+			timer.text = string.Format ("{0}:{1:00}", f_Munites, f_Seconds);
 		}
 	}
 }

@@ -4,17 +4,10 @@ using Xunit;
 
 public class OrderTests
 {
-	static void Enter(int level)
-	{
-		Play.Start();
-		Play.Do("wait 0.1");
-		Application.LoadLevel(level);
-	}
-
 	[Fact]
 	public void SelectionShowsTheInterstitialAndKeepsTheChosenContainer()
 	{
-		Enter(6);
+		Play.Enter(6);
 		Assert.Contains("ads: admob interstitial shown", Play.Do("wait 0.1"));
 		string said = Play.Do("tap BtnCone", "wait 0.1");
 		Assert.Contains("scene 7: ShopScene", said);
@@ -34,7 +27,7 @@ public class OrderTests
 	[Fact]
 	public void ShopFillsThreeScoopsAfterTheIntroAndThenShowsNext()
 	{
-		Enter(7);
+		Play.Enter(7);
 		Play.Do("wait 0.5", "tap BtnFlavor2", "wait 1");
 		Assert.Equal(0f, Play.Named("Scoop1").GetComponent<tk2dSprite>().color.a);
 
@@ -57,7 +50,7 @@ public class OrderTests
 	[Fact]
 	public void TwoQuickTapsFillTwoScoops()
 	{
-		Enter(7);
+		Play.Enter(7);
 		Play.Do("wait 4.5", "tap BtnFlavor1", "tap BtnFlavor2", "wait 0.5");
 		Assert.Equal(new[] { 1, 2, 0 }, new[] { GameManager.Instance.i_SelectedScope1,
 			GameManager.Instance.i_SelectedScope2, GameManager.Instance.i_SelectedScope3 });
@@ -67,7 +60,7 @@ public class OrderTests
 	[Fact]
 	public void FinalDeliversTheOrderAndItsButtonsLeadHomeReplayAndRate()
 	{
-		Enter(7);
+		Play.Enter(7);
 		Play.Do("wait 4.5", "tap BtnFlavor1", "wait 0.5", "tap BtnFlavor2", "wait 0.5", "tap BtnFlavor4", "wait 0.5");
 		string said = Play.Do("tap NextBtn", "wait 0.1");
 		Assert.Contains("ads: chartboost interstitial shown", said);

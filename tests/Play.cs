@@ -28,6 +28,14 @@ static class Play
 		return Said();
 	}
 
+	/// <summary>A fresh start, then the given scene loaded at the end of the next frame.</summary>
+	internal static void Enter(int level)
+	{
+		Start();
+		Do("wait 0.1");
+		Application.LoadLevel(level);
+	}
+
 	internal static string Do(params string[] commands)
 	{
 		foreach (var command in commands)
