@@ -86,7 +86,7 @@ public class iTween : MonoBehaviour
 		duration = Number("time", 1f, args);
 		if (args.ContainsKey("speed"))
 		{
-			var way = kind == Kind.Shake ? to : to - from;
+			var way = to - from;
 			duration = (float)Math.Sqrt(way.x * way.x + way.y * way.y + way.z * way.z) / Number("speed", 1f, args);
 		}
 	}
