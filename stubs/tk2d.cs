@@ -77,7 +77,7 @@ public class tk2dButton : MonoBehaviour
 
 	void Send(string action)
 	{
-		if (enabled && targetObject != null)
+		if (targetObject != null)
 			targetObject.SendMessage(action);
 	}
 }
