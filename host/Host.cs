@@ -42,7 +42,7 @@ public static class Host
 			Drag(words[1], numbers);
 		else if (words[0] == "key" && words.Length == 2 && Enum.TryParse(words[1], out key))
 		{
-			Input.held.Add(key);
+			Input.Press(key);
 			Engine.Frame();
 			Input.held.Clear();
 		}

@@ -242,9 +242,7 @@ public class ConeScene : MonoBehaviour {
 
 	void Update(){
 
-		// GetKey is true on every frame the key is held, so one held press can run the load more
-		// than once.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.LoadLevel(Application.loadedLevel - 1);
 			

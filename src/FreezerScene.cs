@@ -106,9 +106,7 @@ public class FreezerScene : MonoBehaviour {
 		Application.LoadLevel(Application.loadedLevel+1);
 	}
 	void Update(){
-		// GetKey is true on every frame while held, so this may call LoadLevel on more than one
-		// frame before the scene changes.
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			Application.LoadLevel(Application.loadedLevel-1);
 		}
 	}

@@ -143,7 +143,7 @@ public class GrandingScene : MonoBehaviour {
 		AdsHandler.Instance.InitializeAdmobInterstitial();
 	}
 	void Update(){
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			Application.LoadLevel(Application.loadedLevel-1);
 			AdsHandler.Instance.InitializeAdmobInterstitial();
 		}

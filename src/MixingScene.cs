@@ -409,9 +409,7 @@ public class MixingScene : MonoBehaviour {
 				}
 			}
 		}
-		// GetKey is true on every frame the key is held, so LoadLevel can be called more than
-		// once.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel (Application.loadedLevel-1);
 		}
 

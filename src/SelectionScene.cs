@@ -29,7 +29,7 @@ public class SelectionScene : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel (Application.loadedLevel-1);
 			AdsHandler.Instance.InitializeAdmobInterstitial ();
 		}

@@ -204,8 +204,16 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+
+		/// <summary>The host's press: the key is held until released, and down in the next frame only.</summary>
+		internal static void Press(KeyCode key)
+		{
+			held.Add(key);
+			down.Add(key);
+		}
 	}
 
 	public static class Time
@@ -396,6 +404,7 @@ namespace UnityEngine
 			foreach (var script in scripts)
 				if (script.started && Running(script))
 					Call(script, "Update");
+			Input.down.Clear();
 			foreach (var coroutine in coroutines.ToList())
 			{
 				if (!Alive(coroutine.owner) || !coroutine.owner.gameObject.activeInHierarchy)

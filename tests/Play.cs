@@ -43,6 +43,15 @@ static class Play
 		return Said();
 	}
 
+	/// <summary>Holds the Escape key down for that long, as a finger does.</summary>
+	internal static string HoldEscape(string seconds)
+	{
+		Input.Press(KeyCode.Escape);
+		string said = Do("wait " + seconds);
+		Input.held.Clear();
+		return said;
+	}
+
 	static string Said()
 	{
 		string said = output.ToString();

@@ -175,5 +175,13 @@ public class StepTests
 			Assert.Contains("scene " + (level - 1) + ":", said);
 			Assert.Equal(level == 4 || level == 5, said.Contains("ads: admob interstitial loaded"));
 		}
+		foreach (int level in new[] { 1, 2, 3, 4, 5, 6, 7 })
+		{
+			Play.Enter(level);
+			Play.Do("wait 0.1");
+			string said = Play.HoldEscape("0.2");
+			Assert.Equal(1, Play.Count(said, "scene "));
+			Assert.True(Play.Count(said, "ads: admob interstitial loaded") <= 1);
+		}
 	}
 }
