@@ -227,8 +227,7 @@ public class MixingScene : MonoBehaviour {
 		yield return new WaitForSeconds(4f);
 		ParSugar.particleSystem.Stop ();
 		SoundManager.Instance.StopSound ("SugarPouring");
-		// This rotates ParSugar, not Sugar, and MoveSugarOut runs when that tween completes.
-		iTween.RotateTo (ParSugar, iTween.Hash ("z", 0f, "loopType", iTween.LoopType.none, "time", 0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "MoveSugarOut", "oncompletetarget", this.gameObject));
+		iTween.RotateTo (Sugar, iTween.Hash ("z", 0f, "loopType", iTween.LoopType.none, "time", 0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "MoveSugarOut", "oncompletetarget", this.gameObject));
 	}
 
 	private void MoveSugarOut(){
