@@ -100,8 +100,10 @@ public class AdsHandler {
 
 	// Admob interstitial
 	public void InitializeAdmobInterstitial(){
-		// Replaces any previous interstitial; call this after a show so the next show has a loaded
-		// ad.
+		// Destroys and replaces any previous interstitial; call this after a show so the next show
+		// has a loaded ad.
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(lcAdmobIntstl);
 		interstitial.LoadAd(createAdRequest());
 	}

@@ -47,5 +47,11 @@ namespace GoogleMobileAds.Api
 			Console.WriteLine(loaded ? "ads: admob interstitial shown" : "ads: admob interstitial not loaded, nothing shown");
 			loaded = false;
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Console.WriteLine("ads: admob interstitial destroyed");
+		}
 	}
 }

@@ -25,7 +25,8 @@ public class StartTests
 		AdsController.ShowAdmobInterstitialConditionaly();
 		AdsController.ShowAdmobInterstitialConditionaly();
 		AdsController.ShowAdmobInterstitialConditionaly();
-		Assert.Equal("ads: admob interstitial shown|ads: admob interstitial loaded|ads: admob interstitial shown",
+		Assert.Equal("ads: admob interstitial shown|ads: admob interstitial destroyed|ads: admob interstitial loaded|"
+			+ "ads: admob interstitial shown",
 			string.Join("|", Play.Do().Split('\n').Where(line => line.StartsWith("ads:"))));
 	}
 }
