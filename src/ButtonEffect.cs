@@ -6,7 +6,7 @@ public class ButtonEffect : MonoBehaviour {
 	void Start () {
 		// Tilts +5 then swings to -5 and back; speed 45 gives a quick wobble.
 		this.gameObject.transform.Rotate (new Vector3(0,0,5));
-		iTween.RotateTo (base.gameObject, iTween.Hash ("z", -5f, "loopType", iTween.LoopType.pingPong, "speed", 45f, "easeType", iTween.EaseType.linear));
+		iTween.RotateTo (this.gameObject, iTween.Hash ("z", -5f, "loopType", iTween.LoopType.pingPong, "speed", 45f, "easeType", iTween.EaseType.linear));
 	}
 
 	

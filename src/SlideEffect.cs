@@ -30,7 +30,7 @@ public class SlideEffect : MonoBehaviour {
 		isSlideEffectDone = false;
 		yield return new WaitForSeconds(0.5f); 
 
-		iTween.RotateTo(gameObject, iTween.Hash(axis, (float)angle, 
+		iTween.RotateTo(gameObject, iTween.Hash(axis, angle, 
 		                                        "time", time,
 		                                        "speed", speed,
 		                                        "onComplete", "rotateDone",
