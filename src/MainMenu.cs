@@ -42,9 +42,9 @@ public class MainMenu : MonoBehaviour {
 		// and grows to 1.5x.
 		Truck.GetComponent<tk2dSprite>().SortingOrder=3;
 		iTween.MoveTo(Truck,iTween.Hash("y",-1.45f,"easeType",iTween.EaseType.linear,"time",2f,"oncomplete",string.Empty,"oncompletetarget",gameObject));
-		iTween.ScaleTo(Truck,iTween.Hash("scale",new Vector3(1.5f,1.5f,0f),"easeType",iTween.EaseType.linear,"time",2f,"oncomplete","ShowTrickSideView","oncompletetarget",gameObject));
+		iTween.ScaleTo(Truck,iTween.Hash("scale",new Vector3(1.5f,1.5f,0f),"easeType",iTween.EaseType.linear,"time",2f,"oncomplete","ShowTruckSideView","oncompletetarget",gameObject));
 	}
-	void ShowTrickSideView(){
+	void ShowTruckSideView(){
 		Truck.GetComponent<tk2dSprite>().SetSprite(Truck.GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("Ice cream truck"));
 		iTween.MoveTo(Truck,iTween.Hash("x",9f,"easeType",iTween.EaseType.linear,"time",2f,"oncomplete","MoveShutterDown","oncompletetarget",gameObject));
 	}
