@@ -26,11 +26,11 @@ public class FinalScene : MonoBehaviour {
 
 		FinalPar.renderer.sortingOrder = 10;
 
-		// Flavour values are turned into sprite names, e.g. scope value 3 gives "cream3", so each
+		// Flavour values are turned into sprite names, e.g. scoop value 3 gives "cream3", so each
 		// value needs a matching sprite.
-		GameObject.Find ("Cream1").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream1").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScope1.ToString()));
-		GameObject.Find ("Cream2").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream2").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScope2.ToString()));
-		GameObject.Find ("Cream3").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream3").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScope3.ToString()));
+		GameObject.Find ("Cream1").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream1").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScoop1.ToString()));
+		GameObject.Find ("Cream2").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream2").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScoop2.ToString()));
+		GameObject.Find ("Cream3").GetComponent<tk2dSprite> ().SetSprite (GameObject.Find("Cream3").GetComponent<tk2dSprite>().GetSpriteIdByName("cream"+GameManager.Instance.i_SelectedScoop3.ToString()));
 
 		iTween.MoveTo (Car, iTween.Hash ("y", 3.72f, "easeType", iTween.EaseType.easeOutQuad, "time", 1.0f, 
 		                                    "delay", 0.5f, "oncomplete", "OpenDoor", "oncompletetarget", this.gameObject));

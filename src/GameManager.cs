@@ -37,9 +37,9 @@ public class GameManager {
 
 	public int i_Selection = 2;
 	
-	public int i_SelectedScope1 = 1;
-	public int i_SelectedScope2 = 1;
-	public int i_SelectedScope3 = 1;
+	public int i_SelectedScoop1 = 1;
+	public int i_SelectedScoop2 = 1;
+	public int i_SelectedScoop3 = 1;
 	
 	private GameManager(){}
 

@@ -35,9 +35,9 @@ public class ShopScene : MonoBehaviour {
 		// cleared.
 		GameManager.Instance.b_EnableShopBtns = false;
 		GameManager.Instance.i_ScoopCounter = 0;
-		GameManager.Instance.i_SelectedScope1 = 0;
-		GameManager.Instance.i_SelectedScope2 = 0;
-		GameManager.Instance.i_SelectedScope3 = 0;
+		GameManager.Instance.i_SelectedScoop1 = 0;
+		GameManager.Instance.i_SelectedScoop2 = 0;
+		GameManager.Instance.i_SelectedScoop3 = 0;
 
 		StarPar1.renderer.sortingOrder = 10;
 
@@ -86,19 +86,19 @@ public class ShopScene : MonoBehaviour {
 		// pSlot is the slot counted at the tap, so two quick taps fill two slots.
 		switch (pSlot) {
 		case 1:
-			GameManager.Instance.i_SelectedScope1 = pNum;
+			GameManager.Instance.i_SelectedScoop1 = pNum;
 			// The sprite name is "Scoop" plus the flavor number, e.g. flavor 4 uses "Scoop4".
 			GameObject.Find ("Scoop1").GetComponent<tk2dSprite>().SetSprite (GameObject.Find ("Scoop1").GetComponent<tk2dSprite>().GetSpriteIdByName ("Scoop" + pNum));
 			GameObject.Find ("Scoop1").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,1f);
 			break;
 			
 		case 2:
-			GameManager.Instance.i_SelectedScope2 = pNum;
+			GameManager.Instance.i_SelectedScoop2 = pNum;
 			GameObject.Find ("Scoop2").GetComponent<tk2dSprite>().SetSprite (GameObject.Find ("Scoop2").GetComponent<tk2dSprite>().GetSpriteIdByName ("Scoop" + pNum));
 			GameObject.Find ("Scoop2").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,1f);
 			break;
 		case 3:
-			GameManager.Instance.i_SelectedScope3 = pNum;
+			GameManager.Instance.i_SelectedScoop3 = pNum;
 			GameObject.Find ("Scoop3").GetComponent<tk2dSprite>().SetSprite (GameObject.Find ("Scoop3").GetComponent<tk2dSprite>().GetSpriteIdByName ("Scoop" + pNum));
 			GameObject.Find ("Scoop3").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,1f);
 			// The third scoop finishes the shop: next button shown, flavor taps blocked.

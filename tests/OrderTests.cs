@@ -52,8 +52,8 @@ public class OrderTests
 	{
 		Play.Enter(7);
 		Play.Do("wait 4.5", "tap BtnFlavor1", "tap BtnFlavor2", "wait 0.5");
-		Assert.Equal(new[] { 1, 2, 0 }, new[] { GameManager.Instance.i_SelectedScope1,
-			GameManager.Instance.i_SelectedScope2, GameManager.Instance.i_SelectedScope3 });
+		Assert.Equal(new[] { 1, 2, 0 }, new[] { GameManager.Instance.i_SelectedScoop1,
+			GameManager.Instance.i_SelectedScoop2, GameManager.Instance.i_SelectedScoop3 });
 		Assert.Equal("Scoop2", Play.Sprite("Scoop2"));
 	}
 
